@@ -23,7 +23,7 @@ public class LevelAI : MonoBehaviour
     {
         if (ismove)
         {
-            transform.Translate(transform.forward * speed);
+            transform.Translate(transform.forward * speed, Space.World);
         }
     }
 

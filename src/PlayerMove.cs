@@ -97,7 +97,7 @@ public class PlayerMove : MonoBehaviour
             // Heading is rebuilt from camera yaw plus stick angle, so movement is camera-relative.
             transform.rotation = Quaternion.Euler(0, 0, 0);
             transform.Rotate(Vector3.up, x + angle);
-            transform.Translate(transform.forward * moveSpeed);
+            transform.Translate(transform.forward * moveSpeed, Space.World);
         }
     }
 

@@ -40,7 +40,7 @@ public class fish : MonoBehaviour
     private void AIMove()
     {
         // moveSpeed is a step per frame, not per second.
-        transform.Translate(transform.forward * moveSpeed);
+        transform.Translate(transform.forward * moveSpeed, Space.World);
 
         timer -= Time.deltaTime;
         if(timer < 0)
