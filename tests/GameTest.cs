@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using DorvaVio;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +21,7 @@ public abstract class GameTest : IDisposable
     public const string VIVO = "{\"channel\":2,\"servertype\":\"public_server\",\"qq\":\"12345\"}";
     protected readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
+    static Dictionary<FieldInfo, object> fresh;
     readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
     protected GameTest()
@@ -35,8 +39,12 @@ public abstract class GameTest : IDisposable
     /// <summary>A new start of the app: the game's statics as a new process has them.</summary>
     protected static void Boot(string scene, string info = null)
     {
-        foreach (Type t in typeof(UIcontral).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.ContainsGenericParameters))
-            t.TypeInitializer.Invoke(null, null);
+        if (fresh == null)
+            fresh = typeof(UIcontral).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+        foreach (KeyValuePair<FieldInfo, object> pair in fresh)
+            pair.Key.SetValue(null, pair.Value is Array a ? a.Clone() : pair.Value is IList list ? Activator.CreateInstance(list.GetType(), list) : pair.Value);
         Environment.SetEnvironmentVariable("PLATFORM_INFO", info);
         Program.Boot(scene, 7);
     }

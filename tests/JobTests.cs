@@ -180,7 +180,9 @@ public class JobTests : GameTest
         Assert.Equal("497米", Text("UI/GameShow2/ImageR/TextR"));
 
         // Out of the ring the player loses health until the race ends for it.
-        Run("drag UI/GameShow2/Joystick 1 0", "wait 8", "release UI/GameShow2/Joystick", "wait 5");
+        Run("drag UI/GameShow2/Joystick 1 0", "wait 8", "release UI/GameShow2/Joystick");
+        Assert.True(Global.mPlayer.transform.position.x > 48);
+        Run("wait 5");
         Assert.InRange(Engine.Find("Global/player/Canvas/HPgroup").GetComponent<Slider>().value, 1, 99);
         Run("wait 20");
         Assert.True(Shown("UI/GameRE/PanelResult/kuang/win"));
