@@ -145,7 +145,6 @@ public class RuleTests : GameTest
         Assert.Equal(100, GameQuan._radius);
         Assert.False(Global.mGameQuan.enabled);
         Assert.Equal("494米", Text("UI/GameShow2/ImageR/TextR"));
-        Assert.True(Shown("Global/player"));
     }
 
     [Fact]

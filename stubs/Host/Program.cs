@@ -29,7 +29,7 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine(e);
+                Console.WriteLine(e.Message);
             }
         }
         if (Engine.quit) Console.WriteLine("Application.Quit");
@@ -62,23 +62,19 @@ public static class Program
                 Engine.Frame(FrameTime, () => toggle.isOn = !toggle.isOn);
                 break;
             case "drag":
-            case "release":
-                string path = words[0] == "drag" ? string.Join(" ", words.Skip(1).Take(words.Length - 3)) : rest;
-                GameObject stick = Widget<Transform>(path).gameObject;
+                GameObject stick = Widget<Transform>(string.Join(" ", words.Skip(1).Take(words.Length - 3))).gameObject;
                 Vector3 centre = stick.transform.position;
-                PointerEventData e = words[0] == "drag"
-                    ? new PointerEventData { position = new Vector2(centre.x + Number(words[words.Length - 2]), centre.y + Number(words[words.Length - 1])) }
-                    : new PointerEventData { position = new Vector2(centre.x, centre.y) };
+                PointerEventData towards = new PointerEventData { position = new Vector2(centre.x + Number(words[words.Length - 2]), centre.y + Number(words[words.Length - 1])) };
                 Engine.Frame(FrameTime, () =>
                 {
-                    if (words[0] == "release")
-                    {
-                        held.Remove(stick);
-                        stick.GetComponent<IPointerUpHandler>().OnPointerUp(e);
-                    }
-                    else if (held.Add(stick)) stick.GetComponent<IPointerDownHandler>().OnPointerDown(e);
-                    else stick.GetComponent<IDragHandler>().OnDrag(e);
+                    if (held.Add(stick)) stick.GetComponent<IPointerDownHandler>().OnPointerDown(towards);
+                    else stick.GetComponent<IDragHandler>().OnDrag(towards);
                 });
+                break;
+            case "release":
+                GameObject released = Widget<Transform>(rest).gameObject;
+                held.Remove(released);
+                Engine.Frame(FrameTime, () => released.GetComponent<IPointerUpHandler>().OnPointerUp(new PointerEventData()));
                 break;
             case "mouse":
                 Engine.Frame(FrameTime, () =>

@@ -23,12 +23,38 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 p = transform.position, h = Vector3.Scale(transform.lossyScale, extent) * 0.5f;
-                Quaternion r = transform.rotation;
-                Vector3 a = r * new Vector3(h.x, 0, 0), b = r * new Vector3(0, h.y, 0), c = r * new Vector3(0, 0, h.z);
-                Vector3 e = new Vector3(Mathf.Abs(a.x) + Mathf.Abs(b.x) + Mathf.Abs(c.x), Mathf.Abs(a.y) + Mathf.Abs(b.y) + Mathf.Abs(c.y), Mathf.Abs(a.z) + Mathf.Abs(b.z) + Mathf.Abs(c.z));
+                Vector3 p = transform.position, e = Vector3.zero;
+                foreach (Vector3 a in HalfAxes())
+                    e = e + new Vector3(Mathf.Abs(a.x), Mathf.Abs(a.y), Mathf.Abs(a.z));
                 return new Bounds { min = p - e, max = p + e };
             }
+        }
+
+        Vector3[] HalfAxes()
+        {
+            Vector3 h = Vector3.Scale(transform.lossyScale, extent) * 0.5f;
+            Quaternion r = transform.rotation;
+            return new[] { r * new Vector3(h.x, 0, 0), r * new Vector3(0, h.y, 0), r * new Vector3(0, 0, h.z) };
+        }
+
+        // The turned boxes overlap unless one of the fifteen axes separates them.
+        internal bool Overlaps(Collider other)
+        {
+            Vector3[] a = HalfAxes(), b = other.HalfAxes();
+            Vector3 d = other.transform.position - transform.position;
+            List<Vector3> axes = a.Concat(b).ToList();
+            foreach (Vector3 x in a)
+                foreach (Vector3 y in b)
+                    axes.Add(Vector3.Cross(x, y));
+            foreach (Vector3 l in axes)
+                if (l.magnitude > 1e-6f && Mathf.Abs(Dot(d, l)) > a.Concat(b).Sum(x => Mathf.Abs(Dot(x, l))))
+                    return false;
+            return true;
+        }
+
+        static float Dot(Vector3 a, Vector3 b)
+        {
+            return a.x * b.x + a.y * b.y + a.z * b.z;
         }
 
         internal Rigidbody attachedRigidbody
@@ -71,7 +97,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (a.attachedRigidbody == b.attachedRigidbody || !a.bounds.Intersects(b.bounds)) continue;
+                    if (a.attachedRigidbody == b.attachedRigidbody || !a.Overlaps(b)) continue;
                     now.Add((a, b));
                     bool begins = !touching.Contains((a, b));
                     if (a.isTrigger || b.isTrigger)
