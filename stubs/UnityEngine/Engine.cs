@@ -17,7 +17,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static double time;
         internal static float deltaTime;
         static int frameCount;
@@ -167,12 +167,12 @@ namespace UnityEngine
         internal static object Call(MonoBehaviour mb, string method, params object[] args)
         {
             Type type = mb.GetType();
-            if (!methods.TryGetValue((type, method), out MethodInfo m))
+            if (!methods.TryGetValue((type, method, args.Length), out MethodInfo m))
             {
                 for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-                methods[(type, method)] = m;
+                methods[(type, method, args.Length)] = m;
             }
             if (m == null) return null;
             try
