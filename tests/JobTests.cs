@@ -138,6 +138,15 @@ public class JobTests : GameTest
         Assert.True(Shown("UI/GameShow1"));
         Assert.Equal(Global.mAIroot.childCount.ToString(), Text("UI/GameShow1/ImageN/TextN"));
         Assert.Equal("05:00", Text("UI/GameShow1/ImageT/TextT"));
+
+        // Left with its three targets alive, then level 1 with two: the map shows only those two.
+        string level1 = "toggle UI/GameChange3/Scroll View/Viewport/Content/Level1";
+        Run("click UI/GameShow1/Button", "click UI/GameRE/PanelESC/Image/BtnExit", "click UI/GameChange2/BtnModeone",
+            level1, level1, "click UI/GameChange3/BtnStart", "click UI/GameTip/kuang/BtnRest", "wait 0.1");
+        Assert.Equal("2", Text("UI/GameShow1/ImageN/TextN"));
+        Assert.True(Shown("UI/GameShow1/map/2"));
+        Assert.False(Shown("UI/GameShow1/map/3"));
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]

@@ -679,6 +679,10 @@ namespace DorvaVio
             _curTimer = GameData.leveltimer[data.mcurlevelId - 1];
 
             mapobj = new List<GameObject>();
+            for (int i = 1; i < 6; i++)
+            {
+                mapisShow[i] = false;
+            }
             for (int i = 0; i < ints.Length; i++)
             {
                 int fishid = ints[i] - 1;
