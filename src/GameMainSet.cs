@@ -23,9 +23,8 @@ public class GameMainSet : MonoBehaviour
     void Start()
     {
         
-        string str = emil.text;
         // Replaces the "@Pararm1" placeholder in the scene text with PlatformMessage.mQQ.
-        emil.text = str.Replace("@Pararm1", PlatformMessage.mQQ);
+        emil.text = emil.text.Replace("@Pararm1", PlatformMessage.mQQ);
         // Channels 1, 2 and 3 map to OPPO, VIVO and 华为; any other value keeps the scene's label
         // text.
         switch (PlatformMessage.mChannel)

@@ -12,9 +12,8 @@ public class GameMainStart : MonoBehaviour
 
     void Start()
     {
-        string str = emil.text;
         // Fills the "@Pararm1" placeholder in the contact text with PlatformMessage.mQQ.
-        emil.text = str.Replace("@Pararm1", PlatformMessage.mQQ);
+        emil.text = emil.text.Replace("@Pararm1", PlatformMessage.mQQ);
         // Any other channel value leaves the channel text as authored.
         switch (PlatformMessage.mChannel)
         {

@@ -49,16 +49,8 @@ public class GameQuan : MonoBehaviour
         {
             createtimer = 2;
             GameObject fsphere = CreatSphere();
-            int isHp;
             // Integer Range(0, 2) gives 0 or 1, an even split between pickups.
-            if (Random.Range(0, 2) == 0)
-            {
-                isHp = 0;
-            }
-            else
-            {
-                isHp = 1;
-            }
+            int isHp = Random.Range(0, 2);
             if(isHp == 0)
             {
                 fsphere.name = "Sphere_hp";

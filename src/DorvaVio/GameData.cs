@@ -16,7 +16,7 @@ namespace DorvaVio
 		/// </summary>
 		static public string[] resource()
         {
-            string[] tmp = { 
+            return new string[] { 
 			get3dPath("ai"),
 
 			get3dPath("01") , 
@@ -32,12 +32,10 @@ namespace DorvaVio
 			get3dPath("Sphere_hp"),
 			get3dPath("aione"),
 			};
-            return tmp;
         }
 		public static string get3dPath(string s)
 		{
-			string path = "prefabs/" + s;
-			return path;
+			return "prefabs/" + s;
 		}
 
 		public static int[] lockfishcoin= {2000,3000,4000,5000,8000,10000,12000,10000,10000,10000};

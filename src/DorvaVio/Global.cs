@@ -31,7 +31,6 @@ public class Global : MonoBehaviour
         mGameQuan = mQuan.GetComponent<GameQuan>();
         // Collects every AudioSource on this object, in component order.
         mAudios = transform.GetComponents<AudioSource>();
-        mQuan = transform.Find("Cone").gameObject;
         mPlayer = transform.Find("player").gameObject;
         // "player1" is looked up twice: once for its GameObject and again for its PlayerMove1.
         mPlayer1 = transform.Find("player1").gameObject;

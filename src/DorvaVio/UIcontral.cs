@@ -701,7 +701,7 @@ namespace DorvaVio
             fishnum = GameData.getLevelDatas(data.mcurlevelId).Length;
 
             text_oneN.text = "" + fishnum;
-            text_oneR.text = string.Format("{0:D2}:{1:D2}", _curTimer / 60, _curTimer % 60); ;
+            text_oneR.text = string.Format("{0:D2}:{1:D2}", _curTimer / 60, _curTimer % 60);
 
             StartCoroutine("TimeCountDown");
 
@@ -869,7 +869,7 @@ namespace DorvaVio
                 StopCoroutine("TimeCountDown");
                 fishnum = GameData.getLevelDatas(data.mcurlevelId).Length;
                 text_oneN.text = "" + fishnum;
-                text_oneR.text = string.Format("{0:D2}:{1:D2}", _curTimer / 60, _curTimer % 60); ;
+                text_oneR.text = string.Format("{0:D2}:{1:D2}", _curTimer / 60, _curTimer % 60);
                 StartCoroutine("TimeCountDown");
                 for (int i = 0; i < 6; i++)
                 {
