@@ -27,21 +27,21 @@ public class CommonSDKHelper : MonoBehaviour {
             // iMsgId packs the channel in the hundreds and the callback code in the remainder,
             // e.g. 305 goes to HUAWEI with code 5.
             int protocol = (int)spJsonData["iMsgId"];
-            int protocol1 = protocol / 100;
-            int protocol2 = protocol % 100;
+            int channel = protocol / 100;
+            int code = protocol % 100;
 
             // Ids whose hundreds value is not 1, 2 or 3 are dequeued and dropped.
-            if (protocol1 == 3)
+            if (channel == 3)
             {
-                LORVILOR.GameEntry.HUAWEISDK.HandlerCallBack(protocol2,spJsonData);
+                LORVILOR.GameEntry.HUAWEISDK.HandlerCallBack(code,spJsonData);
             }
-            else if (protocol1 == 2)
+            else if (channel == 2)
             {
-                LORVILOR.GameEntry.VIVOSDK.HandlerCallBack(protocol2, spJsonData);
+                LORVILOR.GameEntry.VIVOSDK.HandlerCallBack(code, spJsonData);
             }
-            else if (protocol1 == 1)
+            else if (channel == 1)
             {
-                LORVILOR.GameEntry.OPPOSDK.HandlerCallBack(protocol2, spJsonData);
+                LORVILOR.GameEntry.OPPOSDK.HandlerCallBack(code, spJsonData);
 
             }
         }
