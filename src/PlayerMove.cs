@@ -7,7 +7,7 @@ public class PlayerMove : MonoBehaviour
     float moveSpeed = 0.15f;
 
     Quaternion Rotation;
-    float x, y, z;
+    float x, y;
 
     Action<RectTransform> JoystickHandle;
     Action<RectTransform> JoystickEndHandle;

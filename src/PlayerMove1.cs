@@ -6,7 +6,6 @@ public class PlayerMove1 : MonoBehaviour
     private Quaternion Rotation;
     private float x;
     private float y;
-    private float z;
     private System.Action<RectTransform> JoystickHandle;
     private System.Action<RectTransform> JoystickEndHandle;
     private float angle;

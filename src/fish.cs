@@ -12,7 +12,6 @@ public class fish : MonoBehaviour
     float timer = 5f;
     public Slider slider;
     float qhv;
-    float centerDis;
     public GameObject fx;
     void Start()
     {

@@ -25,7 +25,6 @@ namespace DorvaVio
 
         public delegate void CallBack();
 
-        static GameObject pag_mask;
         static GameObject pag_esc;
         static GameObject pag_result;
         static GameObject pag_lose;
@@ -1053,7 +1052,6 @@ namespace DorvaVio
 
         //判断游戏是否结束
         static bool isOver = false;
-        int selectNum;
         //判断当前游戏模式
         static bool isLevelMode = true;
         static int maxNum = 10;
